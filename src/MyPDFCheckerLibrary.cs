@@ -26,8 +26,7 @@ namespace CSPDFCheckerLibrary
 		/// </summary>
 		private int StartPageNo;
 		/// <summary>
-		/// Starts true and is only ever set to false by PageCheack. A page without a thumbnail
-		/// keeps it false for later files too, since Open does not reset it.
+		/// Set true by Open and set to false by PageCheack when a page has no thumbnail.
 		/// </summary>
 		private bool PageThumbFlag = true;
 		private CSPDFErrInfoList pErrInfoList;
@@ -89,6 +88,7 @@ namespace CSPDFCheckerLibrary
 			{
 				// エラー情報をクリアする
 				pErrInfoList.Clear();
+				this.PageThumbFlag = true;
 				this.PdfFileName = strFileName;
 
 				if (this.PdfFileName == null)
