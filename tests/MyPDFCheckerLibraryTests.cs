@@ -13,7 +13,7 @@ namespace CSPDFCheckerLibrary.Tests
 		private const string Type1 = "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /FontDescriptor << /FontName /Helvetica >> >>";
 
 		// Writes a PDF whose objects are numbered from 1 in the order given; object 1 is the
-		// catalog and object 2 the page tree.
+		// catalog.
 		private static string WritePdf(params string[] objects)
 		{
 			StringBuilder pdf = new StringBuilder("%PDF-1.4\n");
@@ -28,6 +28,21 @@ namespace CSPDFCheckerLibrary.Tests
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
 			File.WriteAllText(path, pdf.ToString());
 			return path;
+		}
+
+		// Writes a catalog with the entries given, its page tree and the pages given, numbered from 3.
+		private static string Pages(string catalog, params string[] pages)
+		{
+			string[] objects = new string[2 + pages.Length];
+			string kids = "";
+			objects[0] = "<< /Type /Catalog /Pages 2 0 R " + catalog + " >>";
+			for (int i = 0; i < pages.Length; i++)
+			{
+				kids += (i + 3) + " 0 R ";
+				objects[i + 2] = "<< " + pages[i] + " >>";
+			}
+			objects[1] = "<< /Type /Pages /Kids [" + kids + "] /Count " + pages.Length + " >>";
+			return WritePdf(objects);
 		}
 
 		// One A4 page with a thumbnail, object 3, whose font F1 is object 4; the catalog gets the
@@ -59,7 +74,8 @@ namespace CSPDFCheckerLibrary.Tests
 			string[] findings = new string[checker.ErrCount()];
 			for (int i = 0; i < findings.Length; i++)
 			{
-				findings[i] = checker.ErrGet(i).ErrID + " " + checker.ErrGet(i).ErrInfo;
+				CSPDFErrInfo errInfo = checker.ErrGet(i);
+				findings[i] = errInfo.ErrID + " " + errInfo.ErrInfo;
 			}
 			return findings;
 		}
@@ -75,11 +91,7 @@ namespace CSPDFCheckerLibrary.Tests
 		[Fact]
 		public void OpenAndGetPdfPageNumCountPages()
 		{
-			MyPDFCheckerLibrary checker = Opened(WritePdf(
-				"<< /Type /Catalog /Pages 2 0 R >>",
-				"<< /Type /Pages /Kids [3 0 R 4 0 R] /Count 2 >>",
-				"<< " + A4 + " >>",
-				"<< " + A4 + " >>"));
+			MyPDFCheckerLibrary checker = Opened(Pages("", A4, A4));
 			int nPageNum = 0;
 			Assert.True(checker.GetPdfPageNum(ref nPageNum));
 			Assert.Equal(2, nPageNum);
@@ -110,13 +122,8 @@ namespace CSPDFCheckerLibrary.Tests
 		[Fact]
 		public void PageCheackPassesA4PortraitOnly()
 		{
-			MyPDFCheckerLibrary checker = Opened(WritePdf(
-				"<< /Type /Catalog /Pages 2 0 R >>",
-				"<< /Type /Pages /Kids [3 0 R 4 0 R 5 0 R 6 0 R] /Count 4 >>",
-				"<< " + A4 + " >>",
-				"<< " + A4 + " /Rotate 180 >>",
-				"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] >>",
-				"<< " + A4 + " /Rotate 90 >>"));
+			MyPDFCheckerLibrary checker = Opened(Pages("",
+				A4, A4 + " /Rotate 180", "/Type /Page /Parent 2 0 R /MediaBox [0 0 612 792]", A4 + " /Rotate 90"));
 			Assert.True(checker.PageCheack(1));
 			Assert.True(checker.PageCheack(2));
 			Assert.Empty(Findings(checker));
@@ -129,12 +136,7 @@ namespace CSPDFCheckerLibrary.Tests
 		[Fact]
 		public void GetThumbCheckNeedsThumbOnEveryPageOfTheOpenFile()
 		{
-			string noThumb = WritePdf(
-				"<< /Type /Catalog /Pages 2 0 R >>",
-				"<< /Type /Pages /Kids [3 0 R 4 0 R] /Count 2 >>",
-				"<< " + A4 + Thumb + " >>",
-				"<< " + A4 + " >>");
-			MyPDFCheckerLibrary checker = Opened(noThumb);
+			MyPDFCheckerLibrary checker = Opened(Pages("", A4 + Thumb, A4));
 			checker.PageCheack(1);
 			checker.PageCheack(2);
 			Assert.False(checker.GetThumbCheck());
@@ -192,11 +194,7 @@ namespace CSPDFCheckerLibrary.Tests
 		[Fact]
 		public void OpenActionCheckReportsStartPageAndFindingsKeepTheirOrder()
 		{
-			MyPDFCheckerLibrary checker = Opened(WritePdf(
-				"<< /Type /Catalog /Pages 2 0 R /OpenAction [4 0 R /Fit] >>",
-				"<< /Type /Pages /Kids [3 0 R 4 0 R] /Count 2 >>",
-				"<< " + A4 + " >>",
-				"<< " + A4 + " >>"));
+			MyPDFCheckerLibrary checker = Opened(Pages("/OpenAction [4 0 R /Fit]", A4, A4));
 			Assert.False(checker.OpenActionCheck());
 			Assert.Equal(new[] { "D150010 ｢全体表示｣", "D150009 2" }, Findings(checker));
 			Assert.Null(checker.ErrGet(2));
