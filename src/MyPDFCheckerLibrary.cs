@@ -682,9 +682,9 @@ namespace CSPDFCheckerLibrary
 				// currentpage 100
 				if (objArry.ArrayList.Contains(PdfName.XYZ))
 				{
-					// Index 4 of [page /XYZ left top zoom] is the zoom. When it is null, the
+					// Index 4 of [page /XYZ left top zoom] is the zoom. When it is null or 0, the
 					// viewer's current zoom is kept, which is reported as the default.
-					if (objArry.GetAsNumber(4) == null)
+					if (objArry.GetAsNumber(4) == null || objArry.GetAsNumber(4).FloatValue == 0)
 					{
 						pErrInfoList.add(CSPDFErrInfo.PDF_ERRID_OPENACTION, "デフォルト");
 					}
