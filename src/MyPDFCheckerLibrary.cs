@@ -21,7 +21,7 @@ namespace CSPDFCheckerLibrary
 		/// </summary>
 		private int OutlinesCnt;
 		/// <summary>
-		/// One-based position of the page that the open action points to. GetSearchKinds counts
+		/// One-based position of the page that the open action points to. SearchStartPageNo counts
 		/// pages in tree order to set it.
 		/// </summary>
 		private int StartPageNo;
@@ -639,12 +639,12 @@ namespace CSPDFCheckerLibrary
 				PdfIndirectReference firstObj = objA.GetAsIndirectObject(0);
 
 				// トレイラから
-				PdfDictionary objD2 = reader.Trailer;
+				PdfDictionary trailerD = reader.Trailer;
 
 				//	"ルート"取出し
-				PdfIndirectReference ref1 = (PdfIndirectReference)objD2.Get(PdfName.ROOT);
-				PdfDictionary objD3 = (PdfDictionary)reader.GetPdfObject(ref1.Number);
-				PdfIndirectReference pages = (PdfIndirectReference)objD3.Get(PdfName.PAGES);
+				PdfIndirectReference rootRef = (PdfIndirectReference)trailerD.Get(PdfName.ROOT);
+				PdfDictionary catalogD = (PdfDictionary)reader.GetPdfObject(rootRef.Number);
+				PdfIndirectReference pages = (PdfIndirectReference)catalogD.Get(PdfName.PAGES);
 
 
 				// 開始ページ取得
@@ -655,7 +655,7 @@ namespace CSPDFCheckerLibrary
 					{
 						// Starts the walk from the Pages root. StartPageNo ends up as the target's
 						// position in the page tree.
-						if (GetSearchKinds(pages.Number, firstObj.Number))
+						if (SearchStartPageNo(pages.Number, firstObj.Number))
 						{
 							if (StartPageNo != 1)
 							{
@@ -733,17 +733,17 @@ namespace CSPDFCheckerLibrary
 			return ret;
 		}
 
-		private bool GetSearchKinds(int iObjectNo, int iStartObjectNo)
+		private bool SearchStartPageNo(int iObjectNo, int iStartObjectNo)
 		{
 			// return TRUE：一致  FALSE：不一致
 			bool ret = false;
 			try
 			{
-				PdfDictionary objDN = (PdfDictionary)reader.GetPdfObject(iObjectNo);
+				PdfDictionary nodeD = (PdfDictionary)reader.GetPdfObject(iObjectNo);
 
 				// A leaf Page node is counted even when it is not the target, so StartPageNo also
 				// counts the pages before the target.
-				if (objDN.Get(PdfName.TYPE).ToString() == PdfName.PAGE.ToString())
+				if (nodeD.Get(PdfName.TYPE).ToString() == PdfName.PAGE.ToString())
 				{
 					StartPageNo++;
 
@@ -754,21 +754,21 @@ namespace CSPDFCheckerLibrary
 					return ret;
 				}
 
-				PdfArray kids = objDN.GetAsArray(PdfName.KIDS);
+				PdfArray kids = nodeD.GetAsArray(PdfName.KIDS);
 
 				if (kids == null)
 				{
 					return ret;
 				}
 
-				PdfIndirectReference pstRef;
+				PdfIndirectReference kidRef;
 				for (int i = 0; i < kids.ArrayList.Count; i++)
 				{
-					pstRef = kids.GetAsIndirectObject(i);
+					kidRef = kids.GetAsIndirectObject(i);
 
-					if (pstRef != null)
+					if (kidRef != null)
 					{
-						if (GetSearchKinds(pstRef.Number, iStartObjectNo))
+						if (SearchStartPageNo(kidRef.Number, iStartObjectNo))
 						{
 							ret = true;
 							break;
@@ -839,7 +839,7 @@ namespace CSPDFCheckerLibrary
 			bool ret = false;
 			try
 			{
-				PdfDictionary uheObj;
+				PdfDictionary firstD;
 
 				while (true)
 				{
@@ -851,9 +851,9 @@ namespace CSPDFCheckerLibrary
 					{
 						// First is the first child. The child's link is checked, then the
 						// recursion goes down into its subtree.
-						uheObj = (PdfDictionary)reader.GetPdfObject(firstObj.Number);
+						firstD = (PdfDictionary)reader.GetPdfObject(firstObj.Number);
 
-						if (OutlineLinkCheck(uheObj) == false)
+						if (OutlineLinkCheck(firstD) == false)
 						{
 							return ret;
 						}
@@ -867,11 +867,11 @@ namespace CSPDFCheckerLibrary
 					}
 
 					// アウトライン指定 有り？
-					PdfObject lastObj = next.Get(PdfName.TITLE);
+					PdfObject titleObj = next.Get(PdfName.TITLE);
 
 					// The root Outlines dictionary has no Title, so only real items get their link
 					// checked.
-					if (lastObj != null)
+					if (titleObj != null)
 					{
 						// アウトラインリンクチェック
 						if (OutlineLinkCheck(next) == false)
@@ -1007,8 +1007,8 @@ namespace CSPDFCheckerLibrary
 
 			try
 			{
-				PdfDictionary PageLayOutD = reader.GetPageN(nPage);
-				ret = PageLayOutD.Get(targetPdfObject);
+				PdfDictionary pageD = reader.GetPageN(nPage);
+				ret = pageD.Get(targetPdfObject);
 			}
 			catch
 			{
