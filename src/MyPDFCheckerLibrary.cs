@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using iTextSharp.text;
 using iTextSharp.text.pdf;
 
 namespace CSPDFCheckerLibrary
@@ -105,14 +103,11 @@ namespace CSPDFCheckerLibrary
 
 				// Pdfファイルをオープン
 				reader = new PdfReader(strFileName);
-				PdfDictionary objD;
-				objD = reader.Trailer;
 
 				// Pdfファイルが破損していないか
-				PdfObject documentCatalog;
 				// Without a Root entry there is no document catalog. The method then returns false
 				// but adds no error entry.
-				documentCatalog = objD.Get(PdfName.ROOT);
+				PdfObject documentCatalog = reader.Trailer.Get(PdfName.ROOT);
 
 				if (documentCatalog != null)
 				{
@@ -120,7 +115,7 @@ namespace CSPDFCheckerLibrary
 				}
 
 			}
-			catch (iTextSharp.text.pdf.BadPasswordException ex)	//暗号化
+			catch (BadPasswordException)	//暗号化
 			{
 				this.pErrInfoList.add(CSPDFErrInfo.PDF_ERRID_HIGH_ENCRYPT, null);
 			}
@@ -164,7 +159,7 @@ namespace CSPDFCheckerLibrary
 				// ページ レイアウト チェック
 				ret = PageLayoutCheck(nPageNo);
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				pErrInfoList.add(CSPDFErrInfo.PDF_ERRID_READ, PdfFileName);
 			}
@@ -437,7 +432,7 @@ namespace CSPDFCheckerLibrary
 		{
 			bool ret = true;
 			PdfName name = null;
-			PdfDictionary dict = new PdfDictionary();
+			PdfDictionary dict = null;
 			PdfObject[] keys = null;
 
 			try
@@ -601,8 +596,7 @@ namespace CSPDFCheckerLibrary
 				StartPageNo = 0;
 
 				//オープンアクション取得
-				PdfObject obj;
-				obj = reader.Catalog.GetDirectObject(PdfName.OPENACTION);
+				PdfObject obj = reader.Catalog.GetDirectObject(PdfName.OPENACTION);
 
 				if (obj == null)
 				{
@@ -860,7 +854,7 @@ namespace CSPDFCheckerLibrary
 
 						// アウトラインリンク位置数加算
 						OutlinesCnt++;
-						if (OutlinesCheckWork((PdfDictionary)reader.GetPdfObject(firstObj.Number)) == false)
+						if (OutlinesCheckWork(firstD) == false)
 						{
 							return ret;
 						}
